@@ -6,6 +6,8 @@ internal static class ApplicationConfiguration
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
+#if NETCOREAPP3_0_OR_GREATER
         Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
     }
 }
