@@ -154,7 +154,7 @@ namespace MaAudioBridge
             checkBox1.TabIndex = 11;
             checkBox1.Text = "アプリ起動時に自動的に開始";
             checkBox1.UseVisualStyleBackColor = true;
-            checkBox1.MouseCaptureChanged += checkBox1_MouseCaptureChanged;
+            checkBox1.Click += checkBox1_Click;
             // 
             // MainForm
             // 

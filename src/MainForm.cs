@@ -182,7 +182,7 @@ namespace MaAudioBridge
             ActiveControl = null;
         }
 
-        private void checkBox1_MouseCaptureChanged(object sender, EventArgs e)
+        private void checkBox1_Click(object sender, EventArgs e)
         {
             save();
             ActiveControl = null;
