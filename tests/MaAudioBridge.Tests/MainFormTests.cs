@@ -1,5 +1,4 @@
 using System.Reflection;
-using MaAudioBridge;
 using NAudio.Wave;
 using Norletix.Tools.Data;
 
