@@ -118,8 +118,8 @@ namespace MaAudioBridge
         {
 	        // Maps 0–100 to 0.0–1.0, e.g. 60 becomes 0.6.
 	        float v = trackBar2.Value / 100f;
-	        var mm = new MMDeviceEnumerator();
-	        var dev = mm.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia);
+	        using var mm = new MMDeviceEnumerator();
+	        using var dev = mm.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia);
 	        var sessions = dev.AudioSessionManager.Sessions;
 	        int pid = System.Diagnostics.Process.GetCurrentProcess().Id;
 

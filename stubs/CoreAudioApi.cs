@@ -3,19 +3,27 @@
 // where Windows is not.
 namespace NAudio.CoreAudioApi
 {
-    public class MMDeviceEnumerator
+    public class MMDeviceEnumerator : IDisposable
     {
         public MMDevice GetDefaultAudioEndpoint(DataFlow dataFlow, Role role)
         {
             return MMDevice.Render;
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class MMDevice
+    public class MMDevice : IDisposable
     {
         internal static readonly MMDevice Render = new MMDevice();
 
         public AudioSessionManager AudioSessionManager { get; } = new AudioSessionManager();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class AudioSessionManager
